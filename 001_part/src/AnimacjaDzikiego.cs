@@ -1,0 +1,104 @@
+using UnityEngine;
+
+public class AnimacjaDzikiego : MonoBehaviour
+{
+    /// <summary>
+    /// Values are sent to the Animator as the "Stan" integer, so the order and numbering must match
+    /// the controller's transitions.
+    /// </summary>
+    public enum STAN_ANIMACJI
+    {
+        CZEKAJ = 0,
+        SPACER,
+        BIEG,
+        CZOLGANIE,
+        SKOK,
+        RZUT
+    }
+    public float wspolczynnikZmianyPredkosci;
+    public STAN_ANIMACJI StanAnimacji
+    {
+        get { return stanAnimacji; }
+        set
+        {
+            stanAnimacji = value;
+            // In the throw state only the throwing parts show; the crouch body and the held spear
+            // hide, and every other state does the reverse.
+            bool fEnable = stanAnimacji == STAN_ANIMACJI.RZUT;
+            // Includes inactive children so hidden parts can be shown again; the root object
+            // itself is also in the list and gets toggled.
+            Transform[] t = obrocKorpus.GetComponentsInChildren<Transform>(true);
+            foreach (Transform x in t)
+            {
+                if (x.name == "DzikBCrouch")
+                {
+                    x.gameObject.SetActive(!fEnable);
+                }
+                else if (x.name == "Dzik_DzidaImportD")
+                {
+                    x.gameObject.SetActive(!fEnable);
+                }
+                else
+                {
+                    x.gameObject.SetActive(fEnable);
+                }
+            }
+        }
+    }
+    private STAN_ANIMACJI stanAnimacji;
+    private Animator anim;
+    private GameObject obrocKorpus;
+    void Start()
+    {
+        anim = GetComponent<Animator>();
+        obrocKorpus = transform.GetChild(0).gameObject;
+        // Runs after the child lookup, because the setter reads obrocKorpus; setting the state
+        // before Start would fail.
+        StanAnimacji = STAN_ANIMACJI.BIEG;
+    }
+    /// <summary>
+    /// Only the run state scales playback: with factor 1 and _constV 16 the speed is 1, and at 8 it
+    /// is 0.5. Other states keep the last speed.
+    /// </summary>
+    public void PrzelaczAnimacje(float _constV)
+    {
+        switch (stanAnimacji)
+        {
+            case STAN_ANIMACJI.CZEKAJ:
+                anim.SetInteger("Stan", (int)STAN_ANIMACJI.CZEKAJ);
+                break;
+            case STAN_ANIMACJI.SPACER:
+                anim.SetInteger("Stan", (int)STAN_ANIMACJI.SPACER);
+                break;
+            case STAN_ANIMACJI.BIEG:
+                anim.SetInteger("Stan", (int)STAN_ANIMACJI.BIEG);
+                anim.speed = wspolczynnikZmianyPredkosci*_constV/16f;
+                break;
+            case STAN_ANIMACJI.CZOLGANIE:
+                anim.SetInteger("Stan", (int)STAN_ANIMACJI.CZOLGANIE);
+                break;
+            case STAN_ANIMACJI.SKOK:
+                anim.SetInteger("Stan", (int)STAN_ANIMACJI.SKOK);
+                break;
+            case STAN_ANIMACJI.RZUT:
+                anim.SetInteger("Stan", (int)STAN_ANIMACJI.RZUT);
+                break;
+        }
+        fStanTerazny = true;
+        iCzasAni = 0;
+    }
+    bool fStanTerazny;
+    int iCzasAni;
+    public void eventsObrocDzide()
+    {
+
+    }
+    public void eventsRzucaj()
+    {
+
+    }
+    public void UstawGotowoscRzutu()
+    {
+
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class KolizjeZasoby : MonoBehaviour
+{
+    private GameObject bronObracana;
+    private Material paskManiMat;
+    public GameObject BronObracana
+    {
+        // Takes the material of the last child named "g_manaImport"; if there is none, the
+        // previous material stays.
+        set
+        {
+            bronObracana = value;
+            // Inactive children are skipped here, so a hidden energy bar is not found.
+            Transform[] t = bronObracana.GetComponentsInChildren<Transform>();
+            foreach (Transform x in t)
+            {
+                if (x.name == "g_manaImport")
+                {
+                    paskManiMat = x.GetComponent<SkinnedMeshRenderer>().material;
+                }
+            }
+
+        }
+        get { return bronObracana; }
+    }
+
+    public void RzucajDzida()
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RuchDzidy : MonoBehaviour
+{
+    /// <summary>
+    /// Whether the spear is moving; set from outside.
+    /// </summary>
+    public bool fRuch;
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class RuchDzidy : MonoBehaviour
+{
+    public bool fRuch;
+    private Rigidbody rb;
+ 
+
+    void Start()
+    {
+        rb = GetComponent<Rigidbody>();
+        rb.useGravity = true;
+        rb.isKinematic = false;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        //if flaga fRuch == false
+        if (fRuch == false)
+            return;
+        // While flying, the spear points along its velocity.
+        transform.rotation = Quaternion.LookRotation(rb.velocity.normalized);
+
+    }
+
+    private void OnCollisionEnter(Collision collision)
+    {
+        // On the first hit the spear freezes in place, kinematic and without gravity.
+        fRuch = false;
+        rb.velocity = Vector3.zero;
+        rb.useGravity = false;
+        rb.isKinematic = true;
+        LayerMask mask = LayerMask.GetMask("Default");
+        GetComponent<CapsuleCollider>().excludeLayers = mask;
+    }
+}

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class AnimacjaDzikiego : MonoBehaviour
+public partial class AnimacjaDzikiego : MonoBehaviour
 {
     /// <summary>
     /// Values are sent to the Animator as the "Stan" integer, so the order and numbering must match
@@ -15,7 +15,6 @@ public class AnimacjaDzikiego : MonoBehaviour
         SKOK,
         RZUT
     }
-    public float wspolczynnikZmianyPredkosci;
     public STAN_ANIMACJI StanAnimacji
     {
         get { return stanAnimacji; }
@@ -43,6 +42,9 @@ public class AnimacjaDzikiego : MonoBehaviour
                     x.gameObject.SetActive(fEnable);
                 }
             }
+            // The Animator reads the enum as an int, so the order of STAN_ANIMACJI values must
+            // match the intStanAnimacji transitions.
+            anim.SetInteger("intStanAnimacji", (int)stanAnimacji);
         }
     }
     private STAN_ANIMACJI stanAnimacji;
@@ -57,11 +59,31 @@ public class AnimacjaDzikiego : MonoBehaviour
         StanAnimacji = STAN_ANIMACJI.BIEG;
     }
     /// <summary>
+    /// The checks run walk, run, crawl, so the last held key wins. With _constV 2.5 the factors are
+    /// 2.5, 6.25 and 1.25.
     /// Only the run state scales playback: with factor 1 and _constV 16 the speed is 1, and at 8 it
     /// is 0.5. Other states keep the last speed.
     /// </summary>
     public void PrzelaczAnimacje(float _constV)
     {
+        if (Input.GetAxis("Spacer") != 0)
+        {
+            StanAnimacji = STAN_ANIMACJI.SPACER;
+            wspolczynnikZmianyPredkosci = _constV;
+        }
+
+        if(Input.GetAxis("Bieg") != 0)
+        {
+            StanAnimacji = STAN_ANIMACJI.BIEG;
+            wspolczynnikZmianyPredkosci = 2.5f * _constV;
+        }
+
+        if (Input.GetAxis("Czolgaj") != 0)
+        {
+            StanAnimacji = STAN_ANIMACJI.CZOLGANIE;
+            wspolczynnikZmianyPredkosci = 0.5f*_constV;
+        }
+
         switch (stanAnimacji)
         {
             case STAN_ANIMACJI.CZEKAJ:
@@ -89,16 +111,4 @@ public class AnimacjaDzikiego : MonoBehaviour
     }
     bool fStanTerazny;
     int iCzasAni;
-    public void eventsObrocDzide()
-    {
-
-    }
-    public void eventsRzucaj()
-    {
-
-    }
-    public void UstawGotowoscRzutu()
-    {
-
-    }
 }

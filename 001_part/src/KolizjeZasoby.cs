@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class KolizjeZasoby : MonoBehaviour
+public partial class KolizjeZasoby : MonoBehaviour
 {
     private GameObject bronObracana;
     private Material paskManiMat;
@@ -23,10 +23,5 @@ public class KolizjeZasoby : MonoBehaviour
 
         }
         get { return bronObracana; }
-    }
-
-    public void RzucajDzida()
-    {
-
     }
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class RuchDzidy : MonoBehaviour
+public partial class RuchDzidy : MonoBehaviour
 {
     /// <summary>
     /// Whether the spear is moving; set from outside.

@@ -20,5 +20,6 @@ public class Instancja : MonoBehaviour
         {
             Destroy(gameObject);
         }
+        Cursor.lockState = CursorLockMode.Locked;
     }
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class KolizjeZasoby : MonoBehaviour
+public partial class KolizjeZasoby : MonoBehaviour
 {
     [SerializeField]
     private float silaWartosc;
@@ -8,20 +8,6 @@ public class KolizjeZasoby : MonoBehaviour
     private GameObject slotBroniPrawy;
     [SerializeField]
     private GameObject[] prafbBroni;
-    private GameObject bronObracana;
-
-    public GameObject BronObracana
-    {
-        get
-        {
-            return bronObracana;
-        }
-
-        set
-        {
-            bronObracana = value;
-        }
-    }
 
     public void RzucajDzida()
     {

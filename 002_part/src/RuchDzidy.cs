@@ -1,8 +1,7 @@
 using UnityEngine;
 
-public class RuchDzidy : MonoBehaviour
+public partial class RuchDzidy : MonoBehaviour
 {
-    public bool fRuch;
     private Rigidbody rb;
  
 

@@ -11,6 +11,9 @@ public partial class KolizjeZasoby : MonoBehaviour
         set
         {
             bronObracana = value;
+            // Cleared after a throw: there are no children to look through.
+            if (bronObracana == null)
+                return;
             // Inactive children are skipped here, so a hidden energy bar is not found.
             Transform[] t = bronObracana.GetComponentsInChildren<Transform>();
             foreach (Transform x in t)

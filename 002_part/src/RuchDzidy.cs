@@ -8,6 +8,9 @@ public partial class RuchDzidy : MonoBehaviour
     void Start()
     {
         rb = GetComponent<Rigidbody>();
+        // A spear held in the hand stays as the pick-up set it: kinematic and without gravity.
+        if (transform.parent != null)
+            return;
         rb.useGravity = true;
         rb.isKinematic = false;
     }

@@ -102,7 +102,6 @@ namespace UnityEngine
         public string name => gameObject.name;
         public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
     }
 
     public class MonoBehaviour : Component

@@ -47,6 +47,57 @@ public class Testy
     }
 
     [Fact]
+    public void ChodyOstatniKlawiszWygrywa()
+    {
+        Graj("os Vertical 1", "os Bieg 1", "klatki 1");
+        Animator anim = Bohater.GetComponent<Animator>();
+        Assert.Equal((int)AnimacjaDzikiego.STAN_ANIMACJI.BIEG, anim.integers["Stan"]);
+        Assert.Equal((int)AnimacjaDzikiego.STAN_ANIMACJI.BIEG, anim.integers["intStanAnimacji"]);
+        Assert.Equal(6.25f * 2.5f / 16f, anim.speed, 4);
+        float z = Bohater.transform.position.z;
+        Graj("klatki 1");
+        Assert.Equal(6.25f * Time.deltaTime, Bohater.transform.position.z - z, 4);
+        Graj("os Spacer 1", "os Czolgaj 1", "klatki 1");
+        Assert.Equal(AnimacjaDzikiego.STAN_ANIMACJI.CZOLGANIE, Animacja.StanAnimacji);
+        Assert.Equal(1.25f, Bohater.GetComponent<RuchBohatera>().v, 4);
+    }
+
+    [Fact]
+    public void SkokIPowrotNaZiemie()
+    {
+        Graj("os Jump 1", "klatki 1");
+        Assert.Equal(AnimacjaDzikiego.STAN_ANIMACJI.SKOK, Animacja.StanAnimacji);
+        Assert.Equal((Mathf.Sqrt(2 * 9.8f * 2) - 9.8f * Time.deltaTime) * Time.deltaTime, Bohater.transform.position.y, 4);
+        Graj("os Jump 0", "klatki 100");
+        Assert.Equal(0, Bohater.transform.position.y);
+    }
+
+    [Fact]
+    public void SkokWPowietrzuNicNieRobi()
+    {
+        float najwyzej = 0;
+        Graj("os Jump 1");
+        for (int i = 0; i < 40; i++)
+        {
+            Graj("klatki 1");
+            najwyzej = System.Math.Max(najwyzej, Bohater.transform.position.y);
+        }
+        Assert.InRange(najwyzej, 1.9f, 2f);
+    }
+
+    [Fact]
+    public void PostawaRzutu()
+    {
+        Graj("os Fire1 1", "klatki 1");
+        Assert.Equal(AnimacjaDzikiego.STAN_ANIMACJI.RZUT, Animacja.StanAnimacji);
+        Assert.True(Obiekt("DzikRzut").activeSelf);
+        Assert.False(Obiekt("DzikBCrouch").activeSelf || Obiekt("Dzik_DzidaImportD").activeSelf);
+        Graj("os Fire1 0", "klatki 1");
+        Assert.False(Obiekt("DzikRzut").activeSelf);
+        Assert.True(Obiekt("DzikBCrouch").activeSelf && Obiekt("Dzik_DzidaImportD").activeSelf);
+    }
+
+    [Fact]
     public void PodniesienieDzidy()
     {
         Graj("dotknij Dzida");
@@ -95,5 +146,63 @@ public class Testy
         Graj("klatki 5");
         Assert.True(rb.isKinematic && !rb.useGravity && !dzida.GetComponent<RuchDzidy>().fRuch);
         Blisko(miejsce, dzida.transform.position);
+    }
+
+    [Fact]
+    public void PchniecieZawszePoziome()
+    {
+        GameObject beczka = Obiekt("Beczka");
+        beczka.transform.position = new Vector3(-2, 3, 3);
+        Graj("dotknij Beczka");
+        Blisko(new Vector3(-2, 0, 3).normalized * 5, beczka.GetComponent<Rigidbody>().velocity);
+    }
+
+    [Fact]
+    public void DotykBezRigidbodyNicNieRobi()
+    {
+        Graj("dotknij Portal");
+        Assert.Null(Trzymana);
+    }
+
+    [Fact]
+    public void PrzejsciePrzezPortal()
+    {
+        Graj("wejdz Portal");
+        Assert.Equal("PortalJaskinia", Instancja.tagPortal);
+        Graj("zostan Portal", "klatki 1", "zostan Portal");
+        Assert.Equal("Jaskinia", Gra.scena);
+        Blisko(GameObject.FindGameObjectWithTag("PortalJaskinia").transform.position, Bohater.transform.position);
+        Graj("wyjdz Portal");
+        Assert.Null(Instancja.tagPortal);
+        Assert.False(Instancja.fTeleportacja);
+    }
+
+    [Fact]
+    public void PortalReagujeTylkoNaGracza()
+    {
+        Collider beczka = Obiekt("Beczka").GetComponent<Collider>();
+        Obiekt("Portal").SendMessage("OnTriggerEnter", beczka);
+        Obiekt("Portal").SendMessage("OnTriggerStay", beczka);
+        Engine.EndFrame();
+        Assert.Null(Instancja.tagPortal);
+        Assert.Equal("Polana", Gra.scena);
+    }
+
+    [Fact]
+    public void BezZapisanegoTaguBohaterZostajeNaStarcie()
+    {
+        Graj("zostan Portal", "klatki 1");
+        Assert.Equal("Jaskinia", Gra.scena);
+        Blisko(Vector3.zero, Bohater.transform.position);
+    }
+
+    [Fact]
+    public void SingletonPrzetrwaZmianeSceny()
+    {
+        GameObject pierwsza = Obiekt("Instancja");
+        Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
+        Graj("zostan Portal", "klatki 1");
+        Assert.Same(pierwsza, Assert.Single(Engine.objects, o => o.name == "Instancja"));
+        Assert.Same(pierwsza, Instancja.instancja.gameObject);
     }
 }

@@ -94,7 +94,7 @@ public class Testy
         Assert.False(Obiekt("DzikBCrouch").activeSelf || Obiekt("Dzik_DzidaImportD").activeSelf);
         Graj("os Fire1 0", "klatki 1");
         Assert.False(Obiekt("DzikRzut").activeSelf);
-        Assert.True(Obiekt("DzikBCrouch").activeSelf && Obiekt("Dzik_DzidaImportD").activeSelf);
+        Assert.True(Obiekt("DzikBCrouch").activeInHierarchy && Obiekt("Dzik_DzidaImportD").activeInHierarchy);
     }
 
     [Fact]

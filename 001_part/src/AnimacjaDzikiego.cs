@@ -25,7 +25,7 @@ public partial class AnimacjaDzikiego : MonoBehaviour
             // hide, and every other state does the reverse.
             bool fEnable = stanAnimacji == STAN_ANIMACJI.RZUT;
             // Includes inactive children so hidden parts can be shown again; the root object
-            // itself is also in the list and gets toggled.
+            // itself is also in the list and stays active.
             Transform[] t = obrocKorpus.GetComponentsInChildren<Transform>(true);
             foreach (Transform x in t)
             {
@@ -37,7 +37,7 @@ public partial class AnimacjaDzikiego : MonoBehaviour
                 {
                     x.gameObject.SetActive(!fEnable);
                 }
-                else
+                else if (x != obrocKorpus.transform)
                 {
                     x.gameObject.SetActive(fEnable);
                 }

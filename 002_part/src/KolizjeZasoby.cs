@@ -26,9 +26,11 @@ public partial class KolizjeZasoby : MonoBehaviour
 
     private void KolizjaDzida(ControllerColliderHit hit)
     {
-        // Picking up destroys the spear that was touched and makes a fresh one in the right-hand
-        // slot. The new one is kinematic and parented, so it follows the hand.
+        // Picking up destroys the spear that was touched, and the one already held, and makes a fresh
+        // one in the right-hand slot. The new one is kinematic and parented, so it follows the hand.
         Destroy(hit.gameObject);
+        if (BronObracana != null)
+            Destroy(BronObracana);
         GameObject dzida = Instantiate(prafbBroni[0], slotBroniPrawy.transform.position, 
                                                       slotBroniPrawy.transform.rotation);
         dzida.transform.SetParent(slotBroniPrawy.transform);

@@ -38,9 +38,9 @@ public class RuchBohatera : MonoBehaviour
         wektorPredkosci.y += g * Time.deltaTime;
         if ((fGrunt == true) && (wektorPredkosci.y < 0))
         {
-            // While grounded, downward speed is pinned at -54 instead of building up. This keeps
+            // While grounded, downward speed is pinned at -2 instead of building up. This keeps
             // the controller pressed down so isGrounded keeps reporting contact.
-            wektorPredkosci.y = -54f;
+            wektorPredkosci.y = -2f;
         }
         kontroler.Move(wektorPredkosci * Time.deltaTime);
     }

@@ -47,22 +47,22 @@ public class RuchBohatera : MonoBehaviour
 
     private void Ruch()
     {
-        float pionos = Input.GetAxis("Horizontal");
+        float poziom = Input.GetAxis("Horizontal");
         float glebia = Input.GetAxis("Vertical");
-        Vector3 kierunek = new Vector3(pionos, 0f, glebia).normalized;
+        Vector3 kierunek = new Vector3(poziom, 0f, glebia).normalized;
 
         if(kierunek.magnitude >= 0.05f)
         {
             // The heading is the input angle plus the camera yaw, so forward input moves away from
             // the camera. For example, input right with camera yaw 90 gives 180.
-            float bufor = Mathf.Atan2(kierunek.x, kierunek.z) * Mathf.Rad2Deg + kamera.eulerAngles.y;
+            float katCelu = Mathf.Atan2(kierunek.x, kierunek.z) * Mathf.Rad2Deg + kamera.eulerAngles.y;
             // buforBiezacegoWygladzania carries the turn speed between frames, so it must persist
             // for the smoothing to work.
-            float aktualnyKat = Mathf.SmoothDampAngle(transform.eulerAngles.y, bufor, ref buforBiezacegoWygladzania, wygladzenie);
+            float aktualnyKat = Mathf.SmoothDampAngle(transform.eulerAngles.y, katCelu, ref buforBiezacegoWygladzania, wygladzenie);
             transform.rotation = Quaternion.Euler(0f, aktualnyKat, 0f);
             
-            Vector3 rotacja = Quaternion.Euler(0f, bufor, 0f) * Vector3.forward;
-            kontroler.Move(rotacja.normalized * v * Time.deltaTime);
+            Vector3 kierunekRuchu = Quaternion.Euler(0f, katCelu, 0f) * Vector3.forward;
+            kontroler.Move(kierunekRuchu.normalized * v * Time.deltaTime);
 
             if (GetComponent<AnimacjaDzikiego>().StanAnimacji == AnimacjaDzikiego.STAN_ANIMACJI.CZEKAJ)
             {

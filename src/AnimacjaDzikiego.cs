@@ -26,8 +26,7 @@ public partial class AnimacjaDzikiego : MonoBehaviour
             bool fEnable = stanAnimacji == STAN_ANIMACJI.RZUT;
             // Includes inactive children so hidden parts can be shown again; the root object
             // itself is also in the list and stays active.
-            Transform[] t = obrocKorpus.GetComponentsInChildren<Transform>(true);
-            foreach (Transform x in t)
+            foreach (Transform x in obrocKorpus.GetComponentsInChildren<Transform>(true))
             {
                 if (x.name == "DzikBCrouch")
                 {

@@ -15,8 +15,7 @@ public partial class KolizjeZasoby : MonoBehaviour
             if (bronObracana == null)
                 return;
             // Inactive children are skipped here, so a hidden energy bar is not found.
-            Transform[] t = bronObracana.GetComponentsInChildren<Transform>();
-            foreach (Transform x in t)
+            foreach (Transform x in bronObracana.GetComponentsInChildren<Transform>())
             {
                 if (x.name == "g_manaImport")
                 {

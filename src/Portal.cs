@@ -87,9 +87,7 @@ public class Portal : MonoBehaviour
                 // has it, the player stays at the spawn point.
                 if (portal != null)
                 {
-                    gracz.GetComponent<Transform>().position = new Vector3(portal.transform.position.x,
-                                                                       portal.transform.position.y,
-                                                                       portal.transform.position.z);
+                    gracz.transform.position = portal.transform.position;
                 }
                 //gracz się pojawił, więc wstaw wartość logiczną prawda dla fGraczJestNaScenie
                 fGraczJestNaScenie = true;

@@ -7,7 +7,7 @@ public class RuchBohatera : MonoBehaviour
     public Transform kamera;
 
     public float g = -9.8f;
-    public float v = 2.5f;
+    public float v = constV;
     public float wysSkoku = 2f;
     private bool fGrunt;
     Vector3 wektorPredkosci = Vector3.zero;
